@@ -35,4 +35,35 @@ namespace TormeBex
 		VerticalReverse,
 		AllReverse,
 	};
+
+	//UIへの操作（UserInterfaceManagerが送る入力）
+	public enum Operate{
+		Up,
+		Right,
+		Down,
+		Left,
+		Decide,
+		Cancel,
+		X,
+		Y,
+	}
+
+	//UIが発行するコマンド
+	public enum UserInterfaceCommand{
+		Ok,
+		Cancel,
+		Cursor,
+	}
+
+	//UIが鳴らす音の種類
+	public enum UserInterfaceSound{
+		System,
+	}
+
+	//システム音
+	public enum UserInterfaceSystemSound{
+		Decide,
+		Cancel,
+		Change,
+	}
 }

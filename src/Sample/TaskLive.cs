@@ -187,7 +187,7 @@ namespace TormeBex
             LiveObjectManager.Draw(graphics, content, gameCore, this.listEffect);
 
             // アプリケーションフェード描画
-            if (gameCore.taskManager.GetStatus() != TaskStatus.None)
+            if (gameCore.taskManager.GetStatus() != TaskManagerStatus.None)
             {
                 byte alpha = (byte)(gameCore.taskManager.GetFadeParam() * 255);
                 gameCore.drawManager.DrawFade(graphics, content, gameCore.effectColor, new Color(0, 0, 0, alpha));

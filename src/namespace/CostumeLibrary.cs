@@ -53,7 +53,7 @@ namespace TormeBex
                 costumeList.Add(costumeData);
                 // ｆｅａｔ．ゲスト衣装１
                 costumeData.name = "ｆｅａｔ．星野　灯";
-                costumeData.materialSet = gameCore.materialTallavel;
+                costumeData.materialSet = gameCore.materialSizu;
                 // 衣装リストへ追加
                 costumeList.Add(costumeData);
                 // ｆｅａｔ．ゲスト衣装２

@@ -28,17 +28,17 @@ namespace TormeBex
                     stateDown = 0;
                 }
                 // Right
-                else if ((inputManager.GetStateDown() & 0x00000002) != 0)
+                else if ((inputManager.GetStateDown() & 0x00000008) != 0)
                 {
                     stateDown = 1;
                 }
                 // Down
-                else if ((inputManager.GetStateDown() & 0x00000004) != 0)
+                else if ((inputManager.GetStateDown() & 0x00000002) != 0)
                 {
                     stateDown = 2;
                 }
                 // Left
-                else if ((inputManager.GetStateDown() & 0x00000008) != 0)
+                else if ((inputManager.GetStateDown() & 0x00000004) != 0)
                 {
                     stateDown = 3;
                 }

@@ -9,6 +9,33 @@ using Microsoft.Xna.Framework.Storage;
 
 namespace TormeBex
 {
+		/// <summary>
+		/// 設定メインリストのコマンド（リストの並び順）
+		/// </summary>
+		public enum EnumCommand
+		{
+				Music,
+				CostumeCenter,
+				CostumeLeft,
+				CostumeRight,
+				AutoCamera,
+				DispRhythm,
+				DispMusicInfo,
+				DispLyric,
+				Battle,
+				Title,
+		}
+
+		/// <summary>
+		/// ダンサーの並び
+		/// </summary>
+		public enum EnumMember
+		{
+				Center,
+				Left,
+				Right,
+		}
+
 		public class TaskSetting : TaskBase
 		{
 				// 入力管理

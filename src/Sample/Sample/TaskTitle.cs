@@ -110,7 +110,7 @@ namespace TormeBex
             if (Guide.IsVisible) return TaskReturnVal.None;
 
             // 体験版作を時にマーケットプレースに遷移
-            if (Guide.IsTrialMode && inputManager.GetStateDown() == InputButton.X)
+            if (Guide.IsTrialMode && inputManager.GetStateDown() == (int)InputButton.X)
             {
                 if (IsSignin(gameCore))
                 {
@@ -166,7 +166,7 @@ namespace TormeBex
             UserInterfaceManager.Draw(gameTime, graphics, content, soundBank, gameCore, uiList);
 
             // アプリケーションフェード描画
-            if (gameCore.taskManager.GetStatus() != TaskStatus.None)
+            if (gameCore.taskManager.GetStatus() != TaskManagerStatus.None)
             {
                 byte alpha = (byte)(gameCore.taskManager.GetFadeParam() * 255);
                 gameCore.drawManager.DrawFade(graphics, content, gameCore.effectColor, new Color(0, 0, 0, alpha));
