@@ -39,11 +39,6 @@ namespace Microsoft.Xna.Framework
 			return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 		}
 
-		public static Vector3 operator -(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-		}
-
 		public static Vector3 operator *(Vector3 v, float scale)
 		{
 			return new Vector3(v.X * scale, v.Y * scale, v.Z * scale);
