@@ -31,7 +31,6 @@ namespace Microsoft.Xna.Framework
 			Z = z;
 		}
 
-		public static Vector3 Zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 Up { get { return new Vector3(0, 1, 0); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b)
