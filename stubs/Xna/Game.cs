@@ -122,8 +122,6 @@ namespace Microsoft.Xna.Framework
 				}
 				GraphicsDevice.Recorded.Clear();
 			}
-			GraphicsDevice.Recording = false;
-			GraphicsDevice.Recorded.Clear();
 			OnExiting(this, EventArgs.Empty);
 			UnloadContent();
 		}
