@@ -605,10 +605,12 @@ namespace TormeBex
 			SurfaceFormat surfaceFormat = graphicsAdapter.CurrentDisplayMode.Format;
 			int qualityLevels = 0;
 			qualityLevels = 0;
-			// MSAA
-			graphicsAdapter.CheckDeviceMultiSampleType(DeviceType.Hardware, surfaceFormat, false, MultiSampleType.FourSamples, out qualityLevels);
-			presentationParameters.MultiSampleType = MultiSampleType.FourSamples;
-			presentationParameters.MultiSampleQuality = qualityLevels - 1;
+			// MSAA（4サンプルに対応しているときだけ使う）
+			if (graphicsAdapter.CheckDeviceMultiSampleType(DeviceType.Hardware, surfaceFormat, false, MultiSampleType.FourSamples, out qualityLevels))
+			{
+				presentationParameters.MultiSampleType = MultiSampleType.FourSamples;
+				presentationParameters.MultiSampleQuality = qualityLevels - 1;
+			}
 		}
 	}
 }
