@@ -273,7 +273,7 @@ namespace TormeBex
 
 						// テロップ
 						telop.Draw(graphics, content, gameCore);
-						gameCore.drawManager.DrawText(graphics, content, gameCore.effectSprite2D, gameCore.textureFontJpSet, gameCore.fontDictionary, telopDisp, 640, 32, 32, 0, Color.White, Color.White, "ファニーダンシングの世界へようこそ！歌とダンスが大好きなきつねの女の子が住む世界「フェザーテイルランド」でリズムに乗って楽しく踊りましょう！　　　操作方法…ＡＢＸＹボタン：ダンスアクション　十字キー：カメラ切り替え　左スティック：カメラ移動");
+						gameCore.drawManager.DrawText(graphics, content, gameCore.effectSprite2D, gameCore.textureFontJpSet, gameCore.fontDictionary, telopDisp, 640, 32, 32, 0, Color.White, Color.White, stringTelop);
 
 						// UI描画
 						UserInterfaceManager.Draw(gameTime, graphics, content, soundBank, gameCore, uiList);

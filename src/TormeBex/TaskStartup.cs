@@ -104,7 +104,7 @@ namespace TormeBex
             gameCore.drawManager.DrawText(graphics, content, gameCore.effectSprite2D, gameCore.textureFont, 640- stringPressAnyButton.Length*16/2, 450, 20, 32, -4, Color.White, Color.White, stringPressAnyButton);
 
             // タスクステータスが立っている時、画面全体をフェード描画
-            if (gameCore.taskManager.GetStatus() != 0)
+            if (gameCore.taskManager.GetStatus() != TaskManagerStatus.None)
             {
                 byte alpha = (byte)(gameCore.taskManager.GetFadeParam() * 255);
                 gameCore.drawManager.DrawFade(graphics, content, gameCore.effectColor, new Color(0,0,0, alpha));

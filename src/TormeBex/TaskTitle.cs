@@ -193,7 +193,7 @@ namespace TormeBex
             {
                 if (message == UserInterfaceMessage.Command)
                 {
-                    if (param1 == 0)
+                    if (param1 == (int)UserInterfaceCommand.Ok)
                     {
                         if (param2 == 0)
                         {
@@ -216,7 +216,7 @@ namespace TormeBex
             {
                 if (message == UserInterfaceMessage.Command)
                 {
-                    if (param1 == 0)
+                    if (param1 == (int)UserInterfaceCommand.Ok)
                     {
                         uiCredit.SetStatus(UserInterfaceStatus.None);
                         uiMain.SetStatus(UserInterfaceStatus.Show);

@@ -23,44 +23,44 @@ namespace TormeBex
             // キー入力
             {
                 // Up
-                if ((inputManager.GetStateDown() & 0x00000001) != 0)
+                if ((inputManager.GetStateDown() & (int)InputButton.Up) != 0)
                 {
-                    stateDown = 0;
+                    stateDown = (int)Operate.Up;
                 }
                 // Right
-                else if ((inputManager.GetStateDown() & 0x00000008) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.Right) != 0)
                 {
-                    stateDown = 1;
+                    stateDown = (int)Operate.Right;
                 }
                 // Down
-                else if ((inputManager.GetStateDown() & 0x00000002) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.Down) != 0)
                 {
-                    stateDown = 2;
+                    stateDown = (int)Operate.Down;
                 }
                 // Left
-                else if ((inputManager.GetStateDown() & 0x00000004) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.Left) != 0)
                 {
-                    stateDown = 3;
+                    stateDown = (int)Operate.Left;
                 }
                 // Ａボタン
-                else if ((inputManager.GetStateDown() & 0x00000010) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.A) != 0)
                 {
-                    stateDown = 4;
+                    stateDown = (int)Operate.Decide;
                 }
                 // Ｂボタン
-                else if ((inputManager.GetStateDown() & 0x00000020) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.B) != 0)
                 {
-                    stateDown = 5;
+                    stateDown = (int)Operate.Cancel;
                 }
                 // Ｘボタン
-                else if ((inputManager.GetStateDown() & 0x00000040) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.X) != 0)
                 {
-                    stateDown = 6;
+                    stateDown = (int)Operate.X;
                 }
                 // Ｙボタン
-                else if ((inputManager.GetStateDown() & 0x00000080) != 0)
+                else if ((inputManager.GetStateDown() & (int)InputButton.Y) != 0)
                 {
-                    stateDown = 7;
+                    stateDown = (int)Operate.Y;
                 }
             }
             // どこかのボタンが押された
