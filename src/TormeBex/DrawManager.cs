@@ -96,7 +96,7 @@ namespace TormeBex
 			try {
 				foreach (ModelMesh modelMesh in model.Meshes) {
 					foreach (ModelMeshPart modelMeshPart in modelMesh.MeshParts) {
-						if (meshPartIndex >= (int)materialSet.Length)
+						if (meshPartIndex >= materialSet.Length)
 						{
 							return;
 						}
@@ -414,7 +414,7 @@ namespace TormeBex
 
 
 				// Calculation
-				for (int index = 0; index < (int)text.Length; index++)
+				for (int index = 0; index < text.Length; index++)
 				{
 					if (' ' <= text[index] && '~' >= text[index])
 					{
@@ -510,7 +510,7 @@ namespace TormeBex
 
 
 				// Calculation
-				for (int index = 0; index < (int)text.Length; index++)
+				for (int index = 0; index < text.Length; index++)
 				{
 					float screenU1  = x - 1;
 					float screenU2  = x + 1 + width;

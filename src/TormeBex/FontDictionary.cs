@@ -26,12 +26,12 @@ namespace TormeBex
 		public FontDictionary(Dictionary<string,string> fontDictionary)
 		{
 			foreach (KeyValuePair<string, string> item in fontDictionary) {
-				string[] value = item.Value.ToString().Split (',');
+				string[] value = item.Value.Split (',');
 				FontDictionaryData fontDictionaryData;
-				fontDictionaryData.textureID = int.Parse( value [0].ToString() );
-				fontDictionaryData.textureU  = int.Parse( value [1].ToString() );
-				fontDictionaryData.textureV  = int.Parse( value [2].ToString() );
-				this.fontDictionary [item.Key.ToString ()] = fontDictionaryData;
+				fontDictionaryData.textureID = int.Parse( value [0] );
+				fontDictionaryData.textureU  = int.Parse( value [1] );
+				fontDictionaryData.textureV  = int.Parse( value [2] );
+				this.fontDictionary [item.Key] = fontDictionaryData;
 			}
 		}
 

@@ -401,13 +401,13 @@ namespace TormeBex
 				materialFunny[5].tex0					= textureFunnyBodyAdd;
 				materialFunny[6].Initialize();
 				materialFunny[6].effect					= effectFunny;
-				materialFunny[6].tex0					= textureFunnyBase;;
+				materialFunny[6].tex0					= textureFunnyBase;
 				materialFunny[7].Initialize();
 				materialFunny[7].effect					= effectFunny;
-				materialFunny[7].tex0					= textureFunnyTale;;
+				materialFunny[7].tex0					= textureFunnyTale;
 				materialFunny[8].Initialize();
 				materialFunny[8].effect					= effectFunny;
-				materialFunny[8].tex0					= textureFunnyLeg;;
+				materialFunny[8].tex0					= textureFunnyLeg;
 				materialFunny[9].Initialize();
 				materialFunny[9].effect					= effectFunny;
 				materialFunny[9].tex0					= textureFunnyWrist;
@@ -433,13 +433,13 @@ namespace TormeBex
 				materialMiku[5].tex0					= textureMikuBodyAdd;
 				materialMiku[6].Initialize();
 				materialMiku[6].effect					= effectFunny;
-				materialMiku[6].tex0					= textureFunnyBase;;
+				materialMiku[6].tex0					= textureFunnyBase;
 				materialMiku[7].Initialize();
 				materialMiku[7].effect					= effectFunny;
-				materialMiku[7].tex0					= textureMikuTale;;
+				materialMiku[7].tex0					= textureMikuTale;
 				materialMiku[8].Initialize();
 				materialMiku[8].effect					= effectFunny;
-				materialMiku[8].tex0					= textureMikuLeg;;
+				materialMiku[8].tex0					= textureMikuLeg;
 				materialMiku[9].Initialize();
 				materialMiku[9].effect					= effectFunny;
 				materialMiku[9].tex0					= textureMikuWrist;
@@ -465,13 +465,13 @@ namespace TormeBex
 				materialOz[5].tex0						= textureOzBodyAdd;
 				materialOz[6].Initialize();
 				materialOz[6].effect					= effectFunny;
-				materialOz[6].tex0						= textureFunnyBase;;
+				materialOz[6].tex0						= textureFunnyBase;
 				materialOz[7].Initialize();
 				materialOz[7].effect					= effectFunny;
-				materialOz[7].tex0						= textureOzTale;;
+				materialOz[7].tex0						= textureOzTale;
 				materialOz[8].Initialize();
 				materialOz[8].effect					= effectFunny;
-				materialOz[8].tex0						= textureOzLeg;;
+				materialOz[8].tex0						= textureOzLeg;
 				materialOz[9].Initialize();
 				materialOz[9].effect					= effectFunny;
 				materialOz[9].tex0						= textureOzWrist;
@@ -497,13 +497,13 @@ namespace TormeBex
 				materialRin[5].tex0						= textureRinBodyAdd;
 				materialRin[6].Initialize();
 				materialRin[6].effect					= effectFunny;
-				materialRin[6].tex0						= textureFunnyBase;;
+				materialRin[6].tex0						= textureFunnyBase;
 				materialRin[7].Initialize();
 				materialRin[7].effect					= effectFunny;
-				materialRin[7].tex0						= textureRinTale;;
+				materialRin[7].tex0						= textureRinTale;
 				materialRin[8].Initialize();
 				materialRin[8].effect					= effectFunny;
-				materialRin[8].tex0						= textureRinLeg;;
+				materialRin[8].tex0						= textureRinLeg;
 				materialRin[9].Initialize();
 				materialRin[9].effect					= effectFunny;
 				materialRin[9].tex0						= textureRinWrist;
@@ -529,13 +529,13 @@ namespace TormeBex
 				materialSizu[5].tex0					= textureSizuBodyAdd;
 				materialSizu[6].Initialize();
 				materialSizu[6].effect					= effectFunny;
-				materialSizu[6].tex0					= textureFunnyBase;;
+				materialSizu[6].tex0					= textureFunnyBase;
 				materialSizu[7].Initialize();
 				materialSizu[7].effect					= effectFunny;
-				materialSizu[7].tex0					= textureSizuTale;;
+				materialSizu[7].tex0					= textureSizuTale;
 				materialSizu[8].Initialize();
 				materialSizu[8].effect					= effectFunny;
-				materialSizu[8].tex0					= textureSizuLeg;;
+				materialSizu[8].tex0					= textureSizuLeg;
 				materialSizu[9].Initialize();
 				materialSizu[9].effect					= effectFunny;
 				materialSizu[9].tex0					= textureSizuWrist;
@@ -604,7 +604,6 @@ namespace TormeBex
 			GraphicsAdapter graphicsAdapter = e.GraphicsDeviceInformation.Adapter;
 			SurfaceFormat surfaceFormat = graphicsAdapter.CurrentDisplayMode.Format;
 			int qualityLevels = 0;
-			qualityLevels = 0;
 			// MSAA（4サンプルに対応しているときだけ使う）
 			if (graphicsAdapter.CheckDeviceMultiSampleType(DeviceType.Hardware, surfaceFormat, false, MultiSampleType.FourSamples, out qualityLevels))
 			{

@@ -140,7 +140,7 @@ namespace TormeBex
 
 					float param = 0;
 					if (status == TaskManagerStatus.FadeIn) {
-						param = (float)(1.0f - ((float)fadeFrameCnt / (float)fadeFrame));
+						param = 1.0f - ((float)fadeFrameCnt / (float)fadeFrame);
 					} else  {
 						param = (float)fadeFrameCnt / (float)fadeFrame;
 					}

@@ -101,11 +101,11 @@ namespace TormeBex
 								displayMax = (bottom - top - 40) / 36;
 						} else if (message == UserInterfaceMessage.Input) {
 								if (param1 == (int)Operate.Decide) {
-										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Ok), ((int)select + display));												// コマンド（決定）
+										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Ok), (select + display));												// コマンド（決定）
 										SendMessage(UserInterfaceMessage.Sound, ((int)UserInterfaceSound.System), ((int)UserInterfaceSystemSound.Decide));							// 音
 										return;
 								} else if (param1 == (int)Operate.Cancel) {
-										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Cancel), ((int)0));										// コマンド（キャンセル）
+										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Cancel), 0);										// コマンド（キャンセル）
 										SendMessage(UserInterfaceMessage.Sound, ((int)UserInterfaceSound.System), ((int)UserInterfaceSystemSound.Cancel));						// 音
 										return;
 
@@ -143,7 +143,7 @@ namespace TormeBex
 										}
 								}
 								if (isCursor) {
-										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Cursor), ((int)select + display));						// コマンド（カーソル）
+										SendMessage(UserInterfaceMessage.Command, ((int)UserInterfaceCommand.Cursor), (select + display));						// コマンド（カーソル）
 										SendMessage(UserInterfaceMessage.Sound, ((int)UserInterfaceSound.System), ((int)UserInterfaceSystemSound.Change));						// 音
 								}
 						}
