@@ -576,11 +576,11 @@ namespace TormeBex
 		{
 			// TaskManagerにて、実行中の各タスクのUpdate を実行する
 			TaskManagerReturnVal enumTaskManagerReturnVal = taskManager.Update(gameTime, graphics, content, soundBank,this);
-			// TaskManagerの戻り値がExitなら、avoGameに　戻り値のExitを返す
+			// TaskManagerの戻り値がExitなら、Game1に　戻り値のExitを返す
 			if ( enumTaskManagerReturnVal == TaskManagerReturnVal.Exit ) { return GameCoreReturnVal.Exit; }
 	    	// サウンドの状態を更新
 	    	audioEngine.Update();
-			// 呼び出し元のavoGmae.Updateに　 戻り値のNone返して終了
+			// 呼び出し元のGame1.Updateに　 戻り値のNone返して終了
 			return GameCoreReturnVal.None;
 		}
 
